@@ -28,6 +28,22 @@ namespace CaptureTools
             rectangle.Height = (int)(rectangle.Height * scale);
         }
 
+        public static void Scale(this ref NativePoint point, float scale)
+        {
+            point.X = (int)(point.X * scale);
+            point.Y = (int)(point.Y * scale);
+        }
+
+        /// <summary>
+        /// Moves the point itself and returns it by ref, so a Scale can follow on the same point.
+        /// </summary>
+        public static ref NativePoint Offset(this ref NativePoint point, int dx, int dy)
+        {
+            point.X += dx;
+            point.Y += dy;
+            return ref point;
+        }
+
         /// <summary>
         /// Copies coordinates into the native struct passed to the Win32 calls.
         /// </summary>
