@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -5,6 +7,9 @@ namespace ScreenCaptureDemo.Tests
 {
     public class MainFormTests
     {
+        static T Field<T>(MainForm form, string name) =>
+            (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
         [Fact]
         public void ListsEachDisplayByItsMonitorAndSelectsThePrimary()
         {
@@ -19,6 +24,36 @@ namespace ScreenCaptureDemo.Tests
                     if (Screen.AllScreens[i].Primary)
                         Assert.Equal(i, screens.SelectedIndex);
                 }
+            }
+        }
+
+        [Fact]
+        public void Preview_CapturesTheChosenDisplayWhileStarted()
+        {
+            using (var form = new MainForm())
+            {
+                ((ComboBox)form.Controls["screenList"]).SelectedIndex = 1;
+                var button = (Button)form.Controls["captureButton"];
+                string running = null;
+                form.Shown += (s, e) => button.PerformClick();
+
+                // the program's own timer runs for half a second, then Stop is pressed
+                var stop = new Timer { Interval = 500 };
+                stop.Tick += (s, e) =>
+                {
+                    stop.Stop();
+                    running = button.Text;
+                    button.PerformClick();
+                    form.Close();
+                };
+                stop.Start();
+                Application.Run(form);
+
+                Assert.Equal("Stop Capture", running);
+                Assert.True(Field<double>(form, "capturetime") > 0);
+                Assert.Equal(Screen.AllScreens[1].Bounds.Size, Field<Bitmap>(form, "bitmap").Size);
+                Assert.Equal("Start Capture", button.Text);
+                Assert.False(Field<bool>(form, "rendering"));
             }
         }
     }
