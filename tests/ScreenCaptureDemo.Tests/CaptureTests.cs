@@ -49,6 +49,28 @@ namespace ScreenCaptureDemo.Tests
         }
 
         [Fact]
+        public void CaptureWindow_ReturnsTheClientAreaWithTheCursorOnlyWhenOverIt()
+        {
+            using (var form = ShowForm())
+            {
+                var window = new WindowInfo("test", form.Handle, 0);
+                Cursor.Position = new Point(120, 120);
+                Pump(100);
+                using (var over = CaptureUtils.CaptureWindow(window, true))
+                {
+                    Assert.Equal(form.ClientSize, over.Size);
+                    Assert.NotEqual(Green.ToArgb(), over.GetPixel(22, 28).ToArgb());
+                    Assert.Equal(Green.ToArgb(), over.GetPixel(150, 100).ToArgb());
+                }
+
+                Cursor.Position = new Point(500, 400);
+                Pump(100);
+                using (var away = CaptureUtils.CaptureWindow(window, true))
+                    Assert.Equal(Green.ToArgb(), away.GetPixel(22, 28).ToArgb());
+            }
+        }
+
+        [Fact]
         public void Scale_TruncatesAndOffsetScalesTheCursorPointInPlace()
         {
             var size = new Size(1366, 768);

@@ -56,5 +56,26 @@ namespace ScreenCaptureDemo.Tests
                 Assert.False(Field<bool>(form, "rendering"));
             }
         }
+
+        [Fact]
+        public void CaptureWindow_SwitchesTheListsAndCapturesNothingWithoutAWindow()
+        {
+            using (var form = new MainForm())
+            {
+                form.Show();
+                var check = (CheckBox)form.Controls["captureApplicationCheck"];
+                check.Checked = true;
+                Assert.True(form.Controls["windowList"].Enabled);
+                Assert.False(form.Controls["screenList"].Enabled);
+
+                ((Button)form.Controls["captureButton"]).PerformClick();
+                CaptureTests.Pump(200);
+                Assert.Equal(-1, Field<double>(form, "capturetime"));
+
+                check.Checked = false;
+                Assert.False(form.Controls["windowList"].Enabled);
+                Assert.True(form.Controls["screenList"].Enabled);
+            }
+        }
     }
 }
