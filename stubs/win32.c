@@ -100,7 +100,7 @@ int GetCursorInfo(CURSORINFO *info)
     /* the pointer is always shown; the stand-in has one cursor, the mark DrawIconEx draws */
     info->flags = 1;
     info->hCursor = (void *)1;
-    return XQueryPointer(x(), DefaultRootWindow(dpy), &root, &child,
+    return XQueryPointer(x(), DefaultRootWindow(x()), &root, &child,
                          &info->ptScreenPos.X, &info->ptScreenPos.Y, &x1, &y1, &mask);
 }
 
@@ -120,7 +120,7 @@ int ScreenToClient(void *window, POINT *point)
 {
     Window child;
 
-    return XTranslateCoordinates(x(), DefaultRootWindow(dpy), (Window)window,
+    return XTranslateCoordinates(x(), DefaultRootWindow(x()), (Window)window,
                                  point->X, point->Y, &point->X, &point->Y, &child);
 }
 
@@ -213,7 +213,7 @@ int BitBlt(void *dc, int x0, int y0, int width, int height, void *source, int x1
 
     if (!target || !target->bitmap)
         return 0;
-    XTranslateCoordinates(x(), (Window)source, DefaultRootWindow(dpy), x1, y1, &x1, &y1, &child);
+    XTranslateCoordinates(x(), (Window)source, DefaultRootWindow(x()), x1, y1, &x1, &y1, &child);
     left = x1 < 0 ? 0 : x1;
     top = y1 < 0 ? 0 : y1;
     right = x1 + width > DisplayWidth(dpy, DefaultScreen(dpy)) ? DisplayWidth(dpy, DefaultScreen(dpy)) : x1 + width;
@@ -221,7 +221,7 @@ int BitBlt(void *dc, int x0, int y0, int width, int height, void *source, int x1
     if (right <= left || bottom <= top)
         return 1;
 
-    image = XGetImage(dpy, DefaultRootWindow(dpy), left, top, right - left, bottom - top, AllPlanes, ZPixmap);
+    image = XGetImage(dpy, DefaultRootWindow(x()), left, top, right - left, bottom - top, AllPlanes, ZPixmap);
     if (!image)
         return 0;
     area = (GpRect){ x0 + left - x1, y0 + top - y1, right - left, bottom - top };
