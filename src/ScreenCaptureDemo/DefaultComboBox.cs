@@ -52,6 +52,10 @@ namespace ScreenCaptureDemo
             // focus the combo
             if (dropped)
                 e.DrawFocusRectangle();
+
+            // the bold font was made for this draw alone
+            if (font != this.Font)
+                font.Dispose();
         }
         #endregion
     }
